@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Ordered from worst to best state.
+/// </summary>
+public enum PlayerHP
+{
+    Die,
+    NoFire,
+    Fire,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Two smoke variants, matching the two enemy types.
+/// </summary>
+public enum SmokeType
+{
+    Hot,
+    Cool,
+}

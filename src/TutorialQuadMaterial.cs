@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutorialQuadMaterial : MonoBehaviour {
+
+    public int m_MaterialIndex;
+}
