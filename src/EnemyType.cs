@@ -7,4 +7,5 @@ public enum EnemyType
 {
     Hot,
     Cool,
+    HotEnemy = Hot,
 }

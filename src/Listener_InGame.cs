@@ -13,7 +13,7 @@ public class Listener_InGame : MonoBehaviour {
 	void Update () {
 
         //位置を一致させる（ゲーム外はメインカメラ、ゲーム内ではプレイヤー）
-        if( InGame.Instance.m_State == InGame.State.Out ){
+        if( InGame.Instance.m_State == InGame.State.StageSelect ){
             // Outside play the listener follows the camera. In play it follows the first player.
             transform.position = m_MainCamera.transform.position;
         }else {
