@@ -417,7 +417,7 @@ public static class Scenes
 
 	static void EnemySpawner(Transform level, float x, int area, EnemyType type)
 	{
-		var group = Make(type + "SpawnPoint", level, new Vector3(x, 1, 0));
+		var group = Make(type == EnemyType.Cool ? "CoolSpawnPoint" : "HotSpawnPoint", level, new Vector3(x, 1, 0));
 		var spawner = Make("Spawner", group.transform, Vector3.zero).AddComponent<EnemySpawner>();
 		spawner.m_EnemyType = type;
 		spawner.m_Area = area;

@@ -17,6 +17,10 @@ public abstract class Play : IDisposable
 	{
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", m_SaveDir);
 		Host.Start();
+		// A new program starts with the game's statics fresh; one test process brings them back so.
+		VKey.Instance.Update();
+		GameInput.Instance.Update();
+		SaveData.Instance.Load();
 	}
 
 	public void Dispose()
@@ -24,9 +28,18 @@ public abstract class Play : IDisposable
 		if (Directory.Exists(m_SaveDir)) Directory.Delete(m_SaveDir, true);
 	}
 
+	/// <summary>Runs the commands; Engine.Played then holds the sounds that they played.</summary>
 	protected static void Run(params string[] commands)
 	{
+		Engine.Played.Clear();
 		foreach (var c in commands) Host.Run(c);
+	}
+
+	protected static Player ThePlayer { get { return ObjectManager.Instance.m_Player[0].m_Player; } }
+
+	protected static void Teleport(float x, float y = 1)
+	{
+		ThePlayer.transform.position = new Vector3(x, y, 0);
 	}
 
 	/// <summary>Title: open the menu and run New Game; play starts in area 0.</summary>
