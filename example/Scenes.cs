@@ -262,7 +262,8 @@ public static class Scenes
 		InGameUI();
 
 		var level = new GameObject("Level").transform;
-		Block("Ground", level, new Vector3(80, -0.5f, 0), new Vector3(200, 1, 6));
+		Block("Ground", level, new Vector3(0, -0.5f, 0), new Vector3(40, 1, 6));
+		Block("Ground", level, new Vector3(100, -0.5f, 0), new Vector3(160, 1, 6));
 		for (int area = 0; area < CheckPointX.Length; area++) CheckPoint(level, area, CheckPointX[area]);
 
 		// Area 0: grass that burns under a block, a gem with its hints, a smoke switch, cool smoke, a MoveBlock.
@@ -276,7 +277,7 @@ public static class Scenes
 		Gem(level, new Vector3(12, 2.5f, 0), 0, 0);
 		Grass(level, 18, 0);
 		SmokeSwitch(level, new Vector3(18, 4, 0));
-		var cool = Make("CoolSmokeSpawner", level, new Vector3(24, 8, 0)).AddComponent<SmokeSpawner>();
+		var cool = Make("CoolSmokeSpawner", level, new Vector3(24, 4, 0)).AddComponent<SmokeSpawner>();
 		cool.m_SmokeType = SmokeType.Cool;
 		Grass(level, 28, 0);
 		var moveBlocks = new GameObject("MoveBlockList");

@@ -31,7 +31,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			m_PlayedAt = Time.s_Time;
-			if (clip is not null && !loop) Engine.Played.Add(clip.name);
+			if (clip is not null) Engine.Played.Add(clip.name);
 		}
 		public void PlayOneShot(AudioClip clip)
 		{
@@ -49,7 +49,7 @@ namespace UnityEngine
 
 		internal override void OnSwitch(bool on)
 		{
-			if (on && playOnAwake) m_PlayedAt = Time.s_Time;
+			if (on && playOnAwake && clip is not null) Play();
 			if (!on) m_PlayedAt = double.NaN;
 		}
 	}
