@@ -23,9 +23,11 @@ public abstract class Play : IDisposable
 		SaveData.Instance.Load();
 	}
 
+	/// <summary>No script may have thrown or logged an error on the way.</summary>
 	public void Dispose()
 	{
 		if (Directory.Exists(m_SaveDir)) Directory.Delete(m_SaveDir, true);
+		Assert.Empty(Engine.Errors);
 	}
 
 	/// <summary>Runs the commands; Engine.Played then holds the sounds that they played.</summary>

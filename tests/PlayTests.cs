@@ -177,9 +177,12 @@ public class PlayTests : Play
 		NewGame();
 		Teleport(36);
 		Run("none 2");
-		Teleport(55);
+		Teleport(50);
 		Run("none 100");
 		var spawner = GameObject.Find("HotSpawnPoint").GetComponentInChildren<EnemySpawner>();
+		Assert.Equal(0, spawner.transform.childCount);
+		Teleport(55);
+		Run("none 100");
 		Assert.Equal(1, spawner.transform.childCount);
 		Assert.Contains("SE_HotEnemy_Spawn", Engine.Played);
 		Run("none 300");
@@ -299,6 +302,14 @@ public class PlayTests : Play
 		Assert.False(grass[0].GetComponentInChildren<SmokeSpawner>().enabled || grass[0].GetComponent<Fire>().enabled);
 		AreaManager.Instance.m_AreaNow = 0;
 
+		ThePlayer.OnDamage();
+		Run("none 1");
+		Assert.Equal(PlayerHP.NoFire, ThePlayer.m_HP);
+		Teleport(6);
+		Run("none 2");
+		Assert.Equal(PlayerHP.Fire, ThePlayer.m_HP);
+
+		Teleport(3);
 		Spawn(false, 7, 2);
 		Run("none 20");
 		Assert.False(grass[1].IsFire());
