@@ -41,6 +41,10 @@ public static class Host
 		}
 		if (Engine.SceneName == "InGame") {
 			line += " | " + InGame.Instance.m_State + " select " + InGame.Instance.m_SelectedArea + " area " + AreaManager.Instance.m_AreaNow;
+			if (InGame.Instance.m_State == InGame.State.StageSelect) {
+				var digits = UnityEngine.Object.FindObjectOfType<InGameUI>().GetComponentsInChildren<Tex_StageSelect_Number>();
+				line += " gem total " + string.Concat(digits.Select(d => d.GetComponent<UnityEngine.UI.RawImage>().texture?.name.Replace("Number_", "")));
+			}
 			var players = ObjectManager.Instance.m_Player;
 			if (players.Count > 0) {
 				var player = players[0].m_Player;

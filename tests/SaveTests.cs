@@ -33,7 +33,7 @@ public class SaveTests : Play
 		Assert.Contains("menu Open:ToStageSelect", second[1]);
 		Assert.Contains("StageSelect select 2", second[5]);
 		Assert.Contains("StageSelect select 1", second[7]);
-		Assert.Contains("StageSelect select 0", second[9]);
+		Assert.Contains("StageSelect select 0 area -100 gem total 01", second[9]);
 		Assert.Contains("save area 2 gems 100000000000000000000", second[9]);
 	}
 

@@ -57,7 +57,7 @@ namespace UnityEngine
 			foreach (var go in s_Scene.Where(g => g.transform.m_Parent is null).ToList()) DestroyNow(go);
 			s_Scene.Clear(); s_Live.Clear(); s_PendingStart.Clear(); s_Coroutines.Clear(); s_Destroys.Clear();
 			s_PendingScene = null; SceneName = null; IsQuit = false;
-			Played.Clear(); Errors.Clear();
+			Played.Clear(); Errors.Clear(); Graphics.s_Drawn.Clear();
 			Time.s_Time = Time.s_FixedTime = 0; Time.s_Frame = 0;
 			Application.targetFrameRate = -1;
 			Input.Clear();

@@ -66,7 +66,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
 
 		public void SetTrigger(string name) { m_Parameters[name] = true; }
-		public void ResetTrigger(string name) { m_Parameters[name] = false; }
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
 		public bool GetBool(string name) { return m_Parameters.TryGetValue(name, out var v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { m_Parameters[name] = value; }
