@@ -182,9 +182,8 @@ namespace UnityEngine
 		internal Array m_Data;
 
 		public int count { get; }
-		public int stride { get; }
 
-		public ComputeBuffer(int count, int stride) { this.count = count; this.stride = stride; }
+		public ComputeBuffer(int count, int stride) { this.count = count; }
 
 		public void SetData(Array data)
 		{
@@ -288,10 +287,8 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key) { return Values.TryGetValue(key, out var v) ? v : ""; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void Save()

@@ -59,14 +59,11 @@ namespace UnityEngine
 	{
 		/// <summary>The other body's object (its Rigidbody's, else its collider's).</summary>
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
 	}
 
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -184,7 +181,7 @@ namespace UnityEngine
 		static object ToCollision(Collider other)
 		{
 			var rb = other.attachedRigidbody;
-			return new Collision { gameObject = rb is not null ? rb.gameObject : other.gameObject, collider = other };
+			return new Collision { gameObject = rb is not null ? rb.gameObject : other.gameObject };
 		}
 
 		/// <summary>The nearest solid box that the ray enters.</summary>
@@ -207,7 +204,7 @@ namespace UnityEngine
 				}
 				if (enter >= 0 && enter <= exit && enter < best) {
 					best = enter;
-					hitInfo = new RaycastHit { distance = enter, point = origin + dir * enter, collider = c };
+					hitInfo = new RaycastHit { distance = enter };
 				}
 			}
 			return best < float.MaxValue;
