@@ -1,7 +1,7 @@
 // The example: the host's part that Unity plays, not Unity. It starts the game at the title and
 // reads one command a line from standard input (keys joined by '+' and a frame count, e.g.
 // "Right+A 10"), runs that many frames and prints one status line. It stops at the end of input
-// or when the game quits.
+// or when the game quits, and quits as Unity would (saving PlayerPrefs).
 using System;
 using UnityEngine;
 
@@ -24,5 +24,7 @@ public static class Program
 			}
 			Console.WriteLine(Host.Status());
 		}
+		// The player closes the game.
+		Application.Quit();
 	}
 }

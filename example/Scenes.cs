@@ -217,11 +217,17 @@ public static class Scenes
 		for (int i = 0; i < 5; i++) {
 			var letter = Make("Letter" + i, title.m_TitleMesh.transform, new Vector3(i * 2 - 4, 6, 0));
 			letter.AddComponent<Renderer>().sharedMaterial = Mat("TitleLetter");
-			var tween = letter.AddComponent<Tween>();
-			tween.m_TargetType = Tween.TargetType.LocalScale;
-			tween.m_VectorEnd = Vector3.one;
-			tween.m_EaseType = EaseType.OutQuad;
-			tween.m_TimeMax = 0.5f + i * 0.2f;
+			var grow = letter.AddComponent<Tween>();
+			grow.m_TargetType = Tween.TargetType.LocalScale;
+			grow.m_VectorEnd = Vector3.one;
+			grow.m_EaseType = EaseType.OutQuad;
+			grow.m_TimeMax = 0.5f + i * 0.2f;
+			var bob = letter.AddComponent<Tween>();
+			bob.m_TargetType = Tween.TargetType.LocalPos;
+			bob.m_VectorStart = letter.transform.localPosition;
+			bob.m_VectorEnd = letter.transform.localPosition + Vector3.up * 0.3f;
+			bob.m_EaseType = EaseType.InOutSine;
+			bob.m_LoopType = Tween.LoopType.PingPong;
 		}
 		new GameObject("TitleMenu").AddComponent<TitleMenu>();
 
@@ -244,7 +250,7 @@ public static class Scenes
 	//----------------------------------------
 	// InGame: one ground with a checkpoint for each area 0 to 6
 
-	public static readonly float[] CheckPointX = { 0, 35, 60, 85, 110, 130, 150 };
+	public static readonly float[] CheckPointX = { 0, 35, 75, 100, 125, 145, 165 };
 
 	static void BuildInGame()
 	{
@@ -280,23 +286,40 @@ public static class Scenes
 		var cool = Make("CoolSmokeSpawner", level, new Vector3(24, 4, 0)).AddComponent<SmokeSpawner>();
 		cool.m_SmokeType = SmokeType.Cool;
 		Grass(level, 28, 0);
-		var moveBlocks = new GameObject("MoveBlockList");
-		var root = Make("MoveBlockRoot", moveBlocks.transform, new Vector3(28, 0.5f, 0));
+		var moveBlocks = new GameObject("MoveBlockList").transform;
+		MoveBlock(moveBlocks, new Vector3(28, 0.5f, 0));
+
+		// Area 1: a trap, grass on the hot enemies' way, and a ledge with their spawner and a MoveBlock
+		// that they turn at (and that can be dropped on them).
+		var trap = Make("Trap", level, new Vector3(49, 0.25f, 0));
+		Box(trap, new Vector3(1, 0.5f, 2), false);
+		trap.AddComponent<Trap>();
+		Grass(level, 53, 1);
+		Block("Ledge", level, new Vector3(59, 2.45f, 0), new Vector3(6, 0.5f, 6));
+		EnemySpawner(level, new Vector3(59, 3.5f, 0), 1, EnemyType.HotEnemy, 1);
+		MoveBlock(moveBlocks, new Vector3(61.5f, 3.2f, 0));
+
+		// Area 2: grass; a ledge with the cool enemies' spawner and a MoveBlock; hot enemies that come
+		// to meet them.
+		Grass(level, 81, 2);
+		Block("Ledge", level, new Vector3(91, 2.45f, 0), new Vector3(6, 0.5f, 6));
+		EnemySpawner(level, new Vector3(91, 3.5f, 0), 2, EnemyType.Cool, -1);
+		MoveBlock(moveBlocks, new Vector3(93.5f, 3.2f, 0));
+		EnemySpawner(level, new Vector3(96, 1, 0), 2, EnemyType.HotEnemy, -1);
+	}
+
+	/// <summary>A block the player can carry: a falling root with the block and its ground check.</summary>
+	static void MoveBlock(Transform list, Vector3 pos)
+	{
+		var root = Make("MoveBlockRoot", list, pos);
 		root.AddComponent<Rigidbody>();
 		var block = Make("MoveBlock", root.transform, Vector3.zero, "MoveBlock");
 		Box(block, Vector3.one, false);
 		block.AddComponent<IsRoot>();
 		block.AddComponent<GridSize>();
-		var blockGround = Make("GroundCheck", root.transform, new Vector3(0, -0.5f, 0));
-		Box(blockGround, new Vector3(0.8f, 0.2f, 0.8f), true);
-		blockGround.AddComponent<GroundCheck>();
-
-		// Area 1: hot enemies; area 2: cool enemies; area 3: a trap.
-		EnemySpawner(level, 50, 1, EnemyType.HotEnemy);
-		EnemySpawner(level, 75, 2, EnemyType.Cool);
-		var trap = Make("Trap", level, new Vector3(100, 0.25f, 0));
-		Box(trap, new Vector3(1, 0.5f, 2), false);
-		trap.AddComponent<Trap>();
+		var ground = Make("GroundCheck", root.transform, new Vector3(0, -0.5f, 0));
+		Box(ground, new Vector3(0.8f, 0.2f, 0.8f), true);
+		ground.AddComponent<GroundCheck>();
 	}
 
 	static void InGameUI()
@@ -360,9 +383,9 @@ public static class Scenes
 
 		var wall = Make("Wall", group.transform, new Vector3(-3, -4, 0));
 		var tween = wall.AddComponent<Tween>();
-		tween.m_TargetType = Tween.TargetType.LocalPos;
-		tween.m_VectorStart = new Vector3(-3, -4, 0);
-		tween.m_VectorEnd = new Vector3(-3, 3, 0);
+		tween.m_TargetType = Tween.TargetType.Pos;
+		tween.m_VectorStart = new Vector3(x - 3, -4, 0);
+		tween.m_VectorEnd = new Vector3(x - 3, 3, 0);
 		tween.m_EaseType = EaseType.OutCubic;
 		wall.AddComponent<Wall>();
 		var mesh = Make("Mesh", wall.transform, Vector3.zero, "Block");
@@ -409,16 +432,16 @@ public static class Scenes
 		var target = Make("Target", group.transform, new Vector3(3, -2, 0));
 		target.AddComponent<Renderer>().sharedMaterial = Mat("SwitchTarget");
 		var turn = target.AddComponent<Tween>();
-		turn.m_TargetType = Tween.TargetType.LocalRot;
-		turn.m_VectorEnd = new Vector3(0, 0, 90);
+		turn.m_TargetType = Tween.TargetType.Rot;
+		turn.m_VectorEnd = new Vector3(0, 0, 180);
 		turn.m_TimeMax = 2;
-		turn.m_LoopType = Tween.LoopType.PingPong;
+		turn.m_LoopType = Tween.LoopType.Loop;
 		target.AddComponent<SmokeSwitchSE>();
 	}
 
-	static void EnemySpawner(Transform level, float x, int area, EnemyType type)
+	static void EnemySpawner(Transform level, Vector3 pos, int area, EnemyType type, float dir)
 	{
-		var group = Make(type == EnemyType.Cool ? "CoolSpawnPoint" : "HotSpawnPoint", level, new Vector3(x, 1, 0));
+		var group = Make(type == EnemyType.Cool ? "CoolSpawnPoint" : "HotSpawnPoint", level, pos);
 		var spawner = Make("Spawner", group.transform, Vector3.zero).AddComponent<EnemySpawner>();
 		spawner.m_EnemyType = type;
 		spawner.m_Area = area;
@@ -427,7 +450,7 @@ public static class Scenes
 		var detect = Make("Detect", group.transform, Vector3.zero);
 		Box(detect, new Vector3(1, 1, 1), true);
 		detect.AddComponent<EnemySpawnerDetect>();
-		Set(spawner, "InitObjDir", -1f);
+		Set(spawner, "InitObjDir", dir);
 		Set(spawner, "Interval", 3f);
 		Set(spawner, "SpawnMaxSuu", 2);
 	}
@@ -456,8 +479,8 @@ public static class Scenes
 			go.AddComponent<CoolEnemy>().m_MoveSpeed = 2;
 			go.AddComponent<Entry_CoolEnemy>();
 			foreach (var side in new[] { "Detect_Forward", "Detect_Back" }) {
-				var detect = Make(side, go.transform, new Vector3(side == "Detect_Forward" ? 3.5f : -3.5f, 0.2f, 0));
-				Box(detect, new Vector3(6, 1.4f, 1), true);
+				var detect = Make(side, go.transform, new Vector3(side == "Detect_Forward" ? 3.5f : -3.5f, -1, 0));
+				Box(detect, new Vector3(6, 6, 1), true);
 				detect.AddComponent<CoolEnemyDetect>();
 			}
 			head.AddComponent<CoolEnemyHead>();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +43,11 @@ public abstract class Play : IDisposable
 	protected static void Teleport(float x, float y = 1)
 	{
 		ThePlayer.transform.position = new Vector3(x, y, 0);
+	}
+
+	protected static Grass GrassAt(float x)
+	{
+		return GameObject.FindGameObjectsWithTag("Grass").Select(g => g.GetComponent<Grass>()).Single(g => g.transform.position.x == x);
 	}
 
 	/// <summary>Title: open the menu and run New Game; play starts in area 0.</summary>

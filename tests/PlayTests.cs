@@ -162,7 +162,7 @@ public class PlayTests : Play
 
 		Run("none 100");
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Enemy"));
-		Teleport(58);
+		Teleport(73.5f);
 		Run("Right 10");
 		Assert.Equal(2, AreaManager.Instance.m_AreaNow);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
@@ -177,18 +177,19 @@ public class PlayTests : Play
 		NewGame();
 		Teleport(36);
 		Run("none 2");
-		Teleport(50);
+		Teleport(59, 3.7f);
 		Run("none 100");
 		var spawner = GameObject.Find("HotSpawnPoint").GetComponentInChildren<EnemySpawner>();
 		Assert.Equal(0, spawner.transform.childCount);
-		Teleport(55);
+		Teleport(51.5f);
 		Run("none 100");
 		Assert.Equal(1, spawner.transform.childCount);
 		Assert.Contains("SE_HotEnemy_Spawn", Engine.Played);
-		Run("none 300");
+		Run("none 200");
 		Assert.Equal(2, spawner.transform.childCount);
-		var enemy = spawner.transform.GetChild(0);
-		Assert.InRange(enemy.position.x, 33f, 50f);
+		Run("none 100");
+		Assert.Equal(2, spawner.transform.childCount);
+		var enemy = Enumerable.Range(0, 2).Select(spawner.transform.GetChild).First(e => e.position.x < 55 || e.position.x > 63);
 
 		var turner = Spawn(true, 34.5f);
 		Run("none 20");
@@ -200,14 +201,14 @@ public class PlayTests : Play
 		Assert.Equal(1, spawner.transform.childCount);
 		Assert.Contains("SE_HotEnemy_Explosion", Engine.Played);
 
-		Teleport(61);
+		Teleport(76);
 		Run("none 2");
-		Teleport(70);
+		Teleport(85);
 		Run("none 120");
 		Assert.Equal(PlayerHP.NoFire, ThePlayer.m_HP);
 		Assert.Contains("SE_CoolEnemy_Explosion", Engine.Played);
 
-		Teleport(98);
+		Teleport(47.5f);
 		Run("Right 10");
 		Assert.Equal(PlayerHP.Die, ThePlayer.m_HP);
 	}
@@ -231,19 +232,19 @@ public class PlayTests : Play
 		Assert.False(cool);
 
 		Teleport(3);
-		hot = Spawn(true, 45, 3);
-		Spawn(true, 45);
-		cool = Spawn(false, 55, 3);
-		Spawn(false, 55);
+		hot = Spawn(true, 105, 3);
+		Spawn(true, 105);
+		cool = Spawn(false, 112, 3);
+		Spawn(false, 112);
 		Run("none 20");
 		Assert.Equal(new[] { hot }, GameObject.FindGameObjectsWithTag("Enemy"));
 		Assert.Equal(new[] { cool }, GameObject.FindGameObjectsWithTag("CoolEnemy"));
 
-		GameObject.Find("MoveBlockRoot").transform.position = new Vector3(55, 3, 0);
+		GameObject.Find("MoveBlockRoot").transform.position = new Vector3(112, 3, 0);
 		Run("none 20");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("CoolEnemy"));
 
-		Spawn(false, 100, 2);
+		Spawn(false, 49, 2);
 		Run("none 20");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("CoolEnemy"));
 	}

@@ -26,7 +26,7 @@ public class SaveTests : Play
 	public void AreaAndGemSurviveARestart()
 	{
 		var first = RunExample("A 1", "none 3", "A 1", "none 12", "Right 36", "none 40", "A 1", "none 40",
-			"Right 10", "Right+A 1", "Right 40", "Right+A 1", "Right 40", "Right 80");
+			"Right 10", "Right+A 1", "Right 40", "Right+A 1", "Right 60", "Right+A 1", "Right 40", "Right+A 1", "Right 60");
 		Assert.Contains("save area 2 gems 100000000000000000000", first.Split('\n').Last(l => l.Length > 0));
 
 		var second = RunExample("A 1", "none 3", "A 1", "none 2", "Left 1", "none 1", "Left 1", "none 1", "Left 1").Split('\n');

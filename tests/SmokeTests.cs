@@ -14,11 +14,6 @@ public class SmokeTests : Play
 		return data;
 	}
 
-	static Grass GrassAt(float x)
-	{
-		return GameObject.FindGameObjectsWithTag("Grass").Select(g => g.GetComponent<Grass>()).Single(g => g.transform.position.x == x);
-	}
-
 	// Job 9: hot smoke rises from burning grass and splits sideways under the block; cool smoke sinks
 	// and spreads on the ground; both are drawn.
 	[Fact]

@@ -360,18 +360,19 @@ namespace UnityEngine
 		{
 			if (obj.m_Destroyed) return;
 			if (obj is GameObject go) {
-				foreach (var child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
-				foreach (var c in go.m_Components.ToList()) DestroyNow(c);
-				go.m_Destroyed = true;
+				// The whole hierarchy is switched off first, then destroyed.
+				var all = new List<GameObject>();
+				Collect(go, all);
+				foreach (var c in all.SelectMany(g => g.m_Components).ToList()) Disable(c);
+				foreach (var g in all) {
+					foreach (var c in g.m_Components.ToList()) DestroyNow(c);
+					g.m_Destroyed = true;
+					s_Scene.RemoveRef(g);
+				}
 				go.transform.m_Parent?.m_Children.RemoveRef(go.transform);
-				s_Scene.RemoveRef(go);
 			}
 			else if (obj is Component c) {
-				if (c is Behaviour b && b.m_EnableCalled) {
-					b.m_EnableCalled = false;
-					b.OnSwitch(false);
-					if (b is MonoBehaviour m0) Call(m0, "OnDisable");
-				}
+				Disable(c);
 				if (c is MonoBehaviour m) {
 					if (m.m_Awoken) Call(m, "OnDestroy");
 					StopCoroutines(m, null);
@@ -383,6 +384,21 @@ namespace UnityEngine
 			}
 			else {
 				obj.m_Destroyed = true;
+			}
+		}
+
+		static void Collect(GameObject go, List<GameObject> all)
+		{
+			all.Add(go);
+			foreach (var child in go.transform.m_Children) Collect(child.gameObject, all);
+		}
+
+		static void Disable(Component c)
+		{
+			if (c is Behaviour b && b.m_EnableCalled) {
+				b.m_EnableCalled = false;
+				b.OnSwitch(false);
+				if (b is MonoBehaviour m) Call(m, "OnDisable");
 			}
 		}
 	}
@@ -411,7 +427,12 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
-		public static void Quit() { Engine.IsQuit = true; }
+		/// <summary>Ends the host's loop; PlayerPrefs are written on quitting, as Unity does.</summary>
+		public static void Quit()
+		{
+			Engine.IsQuit = true;
+			PlayerPrefs.Save();
+		}
 	}
 
 	public static class Debug

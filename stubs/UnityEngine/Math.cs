@@ -184,7 +184,7 @@ namespace UnityEngine
 		internal static System.Random s_Random = new System.Random(0);
 
 		/// <summary>Both ends included.</summary>
-		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(s_Random.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 		/// <summary>max excluded; min when the range is empty.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
 	}

@@ -50,7 +50,10 @@ namespace UnityEngine
 		internal override void OnSwitch(bool on)
 		{
 			if (on && playOnAwake && clip is not null) Play();
-			if (!on) m_PlayedAt = double.NaN;
+			if (!on) {
+				m_PlayedAt = double.NaN;
+				m_OneShotEnd = double.MinValue;
+			}
 		}
 	}
 
@@ -212,6 +215,8 @@ namespace UnityEngine
 
 		public int FindKernel(string name)
 		{
+			int found = m_Kernels.FindIndex(k => k.Name == name);
+			if (found >= 0) return found;
 			var m = m_Type.GetMethod(name, BindingFlags.Public | BindingFlags.Static);
 			if (m == null) throw new ArgumentException("Kernel '" + name + "' not found.");
 			m_Kernels.Add(m);

@@ -111,10 +111,26 @@ namespace UnityEngine
 			var body = colliders.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance);
 			var solids = colliders.Where(c => !c.isTrigger).ToList();
 			float dt = Time.fixedDeltaTime;
-			foreach (var rb in body.Values.Where(r => r is not null && !r.isKinematic).Distinct().ToList()) {
+			var bodies = Engine.ActiveObjects().Where(g => !Engine.IsDestroying(g)).Select(g => g.GetComponent<Rigidbody>());
+			foreach (var rb in bodies.Where(r => r is not null && !r.isKinematic).ToList()) {
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				var own = solids.Where(c => body[c] == rb).ToList();
 				var others = solids.Where(c => body[c] != rb).ToList();
+				// A body found inside a solid (moved there by a script) goes out the shortest way.
+				foreach (var a in own) {
+					foreach (var o in others) {
+						if (!Overlap(a, o, c_Skin)) continue;
+						a.GetBox(out var a0, out var a1);
+						o.GetBox(out var o0, out var o1);
+						int axis = 0;
+						float best = float.MaxValue;
+						for (int i = 0; i < 3; i++) {
+							float push = o1[i] - a0[i] < a1[i] - o0[i] ? o1[i] - a0[i] : o0[i] - a1[i];
+							if (Mathf.Abs(push) < Mathf.Abs(best)) { best = push; axis = i; }
+						}
+						Move(rb, axis, best);
+					}
+				}
 				for (int axis = 0; axis < 3; axis++) {
 					float d = rb.velocity[axis] * dt;
 					if (d == 0) continue;
@@ -125,8 +141,6 @@ namespace UnityEngine
 							a.GetBox(out var a0, out var a1);
 							o.GetBox(out var o0, out var o1);
 							float push = d > 0 ? a1[axis] - o0[axis] : a0[axis] - o1[axis];
-							// Boxes that were inside each other before this move are left alone.
-							if (Mathf.Abs(push) > Mathf.Abs(d) + c_Contact) continue;
 							Move(rb, axis, -push);
 							var v = rb.velocity;
 							v[axis] = 0;
@@ -145,8 +159,8 @@ namespace UnityEngine
 					if (a.isTrigger || b.isTrigger) {
 						if (Overlap(a, b, c_Skin)) triggers.Add((a, b));
 					}
-					else if (Overlap(a, b, -c_Contact)) {
-						collisions.Add((a, b));
+					else if (IsMoving(body[a]) || IsMoving(body[b])) {
+						if (Overlap(a, b, -c_Contact)) collisions.Add((a, b));
 					}
 				}
 			}
@@ -157,13 +171,13 @@ namespace UnityEngine
 				if (!s_Triggers.Contains(p)) SendPair(p, "OnTriggerEnter", false);
 				SendPair(p, "OnTriggerStay", false);
 			}
-			foreach (var p in collisions) {
-				if (!s_Collisions.Contains(p)) SendPair(p, "OnCollisionEnter", true);
-				SendPair(p, "OnCollisionStay", true);
-			}
+			foreach (var p in collisions) SendPair(p, s_Collisions.Contains(p) ? "OnCollisionStay" : "OnCollisionEnter", true);
 			s_Triggers = triggers;
 			s_Collisions = collisions;
 		}
+
+		// Collision messages need a body that physics moves; triggers need any body.
+		static bool IsMoving(Rigidbody rb) { return rb is not null && !rb.isKinematic; }
 
 		static void Move(Rigidbody rb, int axis, float d)
 		{
