@@ -35,6 +35,10 @@ public class SaveTests : Play
 		Assert.Contains("StageSelect select 1", second[7]);
 		Assert.Contains("StageSelect select 0 area -100 gem total 01", second[9]);
 		Assert.Contains("save area 2 gems 100000000000000000000", second[9]);
+
+		// New Game wipes the save, and quitting keeps it wiped.
+		RunExample("A 1", "none 3", "Up 1", "none 1", "A 1", "none 3");
+		Assert.Contains("menu Open:PlayGame", RunExample("A 1").Split('\n')[1]);
 	}
 
 	// A save whose gem count is not 21 is replaced by 21 empty slots; Delete wipes the save.
