@@ -104,7 +104,7 @@ public class PlayTests : Play
 		Assert.True(ThePlayer.GetComponentInChildren<Animator>().GetBool("isDead"));
 		Assert.False(GameInput.GetKey(GameInput.Key.Right));
 		Run("none 84");
-		Assert.Equal(1, ObjectManager.Instance.m_Player.Count);
+		Assert.Single(ObjectManager.Instance.m_Player);
 		Run("none 10");
 		Assert.Equal(InGame.State.GamePlay, InGame.Instance.m_State);
 		Assert.Equal(new Vector3(0, 1, 0), ThePlayer.transform.position);
