@@ -1,7 +1,6 @@
 // The example host's scenes: Title, InGame and Ending, built in code from the game's own components
 // (Unity would load them from its scene files, which are not written here). Art and sound are blank,
 // named placeholders: clips with a length, textures, materials, particle and mesh prefabs.
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -89,11 +89,13 @@ namespace UnityEngine
 			gravity = new Vector3(0, -9.81f, 0);
 		}
 
-		static List<Collider> LiveColliders()
+		// Objects about to be destroyed this frame take no further part in physics.
+		static IEnumerable<T> Live<T>() where T : Component
 		{
-			return Engine.ActiveObjects().Where(g => !Engine.IsDestroying(g))
-				.SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled).ToList();
+			return Engine.ActiveObjects().Where(g => !Engine.IsDestroying(g)).SelectMany(g => g.GetComponents<T>());
 		}
+
+		static List<Collider> LiveColliders() { return Live<Collider>().Where(c => c.enabled).ToList(); }
 
 		static bool Overlap(Collider a, Collider b, float margin)
 		{
@@ -111,8 +113,7 @@ namespace UnityEngine
 			var body = colliders.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance);
 			var solids = colliders.Where(c => !c.isTrigger).ToList();
 			float dt = Time.fixedDeltaTime;
-			var bodies = Engine.ActiveObjects().Where(g => !Engine.IsDestroying(g)).Select(g => g.GetComponent<Rigidbody>());
-			foreach (var rb in bodies.Where(r => r is not null && !r.isKinematic).ToList()) {
+			foreach (var rb in Live<Rigidbody>().Where(r => !r.isKinematic).ToList()) {
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				var own = solids.Where(c => body[c] == rb).ToList();
 				var others = solids.Where(c => body[c] != rb).ToList();
