@@ -192,7 +192,7 @@ public static class Scenes
 		Box(go, new Vector3(1.1f, 1, 1), true);
 		go.AddComponent<Rigidbody>().isKinematic = true;
 		go.AddComponent<Grass>().m_Area = area;
-		go.AddComponent<Fire>().m_FireKind = FireKind.Grass;
+		Off(go.AddComponent<Fire>()).m_FireKind = FireKind.Grass;
 		Off(Make("Smoke", go.transform, Vector3.zero).AddComponent<SmokeSpawner>()).m_SmokeType = SmokeType.Hot;
 		return go;
 	}
@@ -369,7 +369,7 @@ public static class Scenes
 		checkPoint.m_Area = area;
 		checkPoint.m_CameraOffset = new Vector3(0, 3, -15);
 		checkPoint.m_SpawnOffset = new Vector3(0, 1, 0);
-		go.AddComponent<Fire>().m_FireKind = FireKind.CheckPoint;
+		Off(go.AddComponent<Fire>()).m_FireKind = FireKind.CheckPoint;
 		go.AddComponent<Entry_CheckPoint>();
 		for (int i = 0; i < GameConst.c_GemSuu_PerArea; i++) {
 			var gem = Make("GemUI_" + i, go.transform, new Vector3(i - 1, 4.5f, 0));

@@ -74,7 +74,7 @@ public class SEManager : MonoBehaviour {
     //-------------------------------------------
     // Loop3D
     //-------------------------------------------
-    public GameObject AllocLoop3D(AudioEntry entry, Transform parent, bool active = true)
+    public GameObject AllocLoop3D(AudioEntry entry, Transform parent, bool active = false)
     {
         // プレハブから生成。
         GameObject se = (GameObject)Instantiate(m_SELoop3D_Prefab);

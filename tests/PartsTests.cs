@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 public class PartsTests : Play
 {
 	// Job 15: the music restarts only for a new clip, one-shots go when they end, loops sit under
-	// their owners, and one SEManager lives through scene loads.
+	// their owners and sound once switched on, and one SEManager lives through scene loads.
 	[Fact]
 	public void SoundsPlayEndAndFollowTheirOwners()
 	{
@@ -33,18 +33,28 @@ public class PartsTests : Play
 		Assert.False(shot2D || shot3D);
 
 		var owner = new GameObject("Owner");
-		var quiet = se.AllocLoop3D(SETable.Instance.m_FireStay, owner.transform, false);
-		var loud = se.AllocLoop3D(SETable.Instance.m_FireStay, owner.transform);
-		Assert.False(quiet.activeSelf);
-		Assert.True(loud.activeSelf);
+		var loop = se.AllocLoop3D(SETable.Instance.m_FireStay, owner.transform, false);
+		Assert.False(loop.GetComponent<AudioSource>().isPlaying);
+		loop.SetActive(true);
+		Assert.True(loop.GetComponent<AudioSource>().isPlaying);
 		owner.transform.position = new Vector3(3, 4, 5);
-		Assert.Equal(owner.transform.position, loud.transform.position);
+		Assert.Equal(owner.transform.position, loop.transform.position);
 
-		Run("A 1", "none 3", "A 1", "none 3");
+		NewGame();
 		Assert.Equal("InGame", Engine.SceneName);
 		Assert.Same(se, SEManager.Instance);
 		Assert.True(se);
 		Assert.Same(se, Object.FindObjectOfType<SEManager>());
+		Assert.True(LoopOf(ThePlayer.gameObject, SETable.Instance.m_FireStay).isPlaying);
+		var enemy = Object.Instantiate(GameObject.Find("HotSpawnPoint").GetComponentInChildren<EnemySpawner>().m_HotPrefab);
+		enemy.transform.position = new Vector3(21, 0.5f, 0);
+		Run("none 2");
+		Assert.True(LoopOf(enemy, SETable.Instance.m_HotEnemy_Walk).isPlaying);
+	}
+
+	static AudioSource LoopOf(GameObject owner, AudioEntry entry)
+	{
+		return owner.GetComponentsInChildren<AudioSource>().Single(a => a.clip == entry.m_Clip);
 	}
 
 	static Tween MakeTween(Tween.TargetType target, Tween.LoopType loop, EaseType ease = EaseType.Linear)
