@@ -203,6 +203,7 @@ public static class Scenes
 	static void BuildTitle()
 	{
 		new GameObject("Startup").AddComponent<Startup>();
+		new GameObject("GameInputUpdater").AddComponent<GameInputUpdater>();
 		Managers();
 		var level = new GameObject("Level").transform;
 		Block("Ground", level, new Vector3(0, -0.5f, 0), new Vector3(40, 1, 6));
@@ -316,7 +317,7 @@ public static class Scenes
 		Box(block, Vector3.one, false);
 		block.AddComponent<IsRoot>();
 		block.AddComponent<GridSize>();
-		var ground = Make("GroundCheck", root.transform, new Vector3(0, -0.5f, 0));
+		var ground = Make("GroundCheck", root.transform, new Vector3(0, -0.6f, 0));
 		Box(ground, new Vector3(0.8f, 0.2f, 0.8f), true);
 		ground.AddComponent<GroundCheck>();
 	}

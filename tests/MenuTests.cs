@@ -151,7 +151,8 @@ public class MenuTests : Play
 		Assert.Equal(new[] { false, false, true, true }, allowed.ToArray());
 	}
 
-	// Job 13: area 6 leads to the ending after two seconds; A there returns to the title.
+	// Job 13: area 6 leads to the ending after two seconds; A there returns to the title, where
+	// the player stands still.
 	[Fact]
 	public void AreaSixLeadsToTheEndingAndBackToTheTitle()
 	{
@@ -167,5 +168,11 @@ public class MenuTests : Play
 		Assert.Contains("bgm BGM_Ending", Host.Status());
 		Run("A 1", "none 1");
 		Assert.Equal("Title", Engine.SceneName);
+		var player = Object.FindObjectOfType<Player>().transform;
+		var start = player.position;
+		Run("Right 10", "A 1");
+		Assert.Equal(start, player.position);
+		Assert.DoesNotContain("SE_Player_Jump", Engine.Played);
+		Assert.Equal(TitleMenu.State.Open, TitleMenu.Instance.m_State);
 	}
 }

@@ -50,7 +50,8 @@ public class PlayTests : Play
 		Assert.Equal(1f, ThePlayer.transform.position.y, 3);
 	}
 
-	// Job 4: B at the MoveBlock lifts it; the walk is slower and the facing kept; letting go puts it down.
+	// Job 4: B at the MoveBlock lifts it; the walk is slower and the facing kept; letting go, or the
+	// block leaving the ground, puts it down.
 	[Fact]
 	public void PlayerCarriesTheMoveBlock()
 	{
@@ -74,6 +75,18 @@ public class PlayTests : Play
 
 		Run("Right+B 4", "B+A 1", "B 2");
 		Assert.False(ThePlayer.GetComponentInChildren<PlayerHand>().m_IsHaving);
+
+		// Carried out past the ledge's end, the block is put down and falls; the player stays on the ledge.
+		var block = GameObject.FindGameObjectsWithTag("MoveBlock").Single(b => b.transform.position.x == 61.5f).transform;
+		Run("none 30");
+		Teleport(59.5f, 3.7f);
+		Run("Right 10", "Right+B 2");
+		Assert.True(ThePlayer.GetComponentInChildren<PlayerHand>().m_IsHaving);
+		Run("Right+B 6");
+		Assert.False(ThePlayer.GetComponentInChildren<PlayerHand>().m_IsHaving);
+		Run("none 30");
+		Assert.Equal(0.5f, block.position.y, 2);
+		Assert.Equal(3.7f, ThePlayer.transform.position.y, 2);
 	}
 
 	// Job 5: a hit puts the flame out and a second kills; the flame comes back after 10 s; the dead
