@@ -183,7 +183,7 @@ public class PlayTests : Play
 	}
 
 	// Job 7: the hot spawner's enemies, their turns, the stomp; the cool enemy walks to heat and
-	// explodes on the player; the trap kills.
+	// explodes on the player, who is rekindled walking into a hot enemy's back; the trap kills.
 	[Fact]
 	public void EnemiesSpawnWalkAndExplode()
 	{
@@ -220,6 +220,10 @@ public class PlayTests : Play
 		Run("none 120");
 		Assert.Equal(PlayerHP.NoFire, ThePlayer.m_HP);
 		Assert.Contains("SE_CoolEnemy_Explosion", Engine.Played);
+		Teleport(105);
+		Spawn(true, 107, 0.5f, 1);
+		Run("Right 20");
+		Assert.Equal(PlayerHP.Fire, ThePlayer.m_HP);
 
 		Teleport(47.5f);
 		Run("Right 10");

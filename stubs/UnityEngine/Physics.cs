@@ -113,6 +113,7 @@ namespace UnityEngine
 			var body = colliders.ToDictionary(c => c, c => c.attachedRigidbody, ReferenceEqualityComparer.Instance);
 			var solids = colliders.Where(c => !c.isTrigger).ToList();
 			float dt = Time.fixedDeltaTime;
+			var pushed = NewPairs();		// solid pairs that a move ran into each other: pressed together, so in contact this step
 			foreach (var rb in Live<Rigidbody>().Where(r => !r.isKinematic).ToList()) {
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				var own = solids.Where(c => body[c] == rb).ToList();
@@ -143,6 +144,8 @@ namespace UnityEngine
 							o.GetBox(out var o0, out var o1);
 							float push = d > 0 ? a1[axis] - o0[axis] : a0[axis] - o1[axis];
 							Move(rb, axis, -push);
+							pushed.Add((a, o));
+							pushed.Add((o, a));
 							var v = rb.velocity;
 							v[axis] = 0;
 							rb.velocity = v;
@@ -161,7 +164,7 @@ namespace UnityEngine
 						if (Overlap(a, b, c_Skin)) triggers.Add((a, b));
 					}
 					else if (IsMoving(body[a]) || IsMoving(body[b])) {
-						if (Overlap(a, b, -c_Contact)) collisions.Add((a, b));
+						if (Overlap(a, b, -c_Contact) || pushed.Contains((a, b))) collisions.Add((a, b));
 					}
 				}
 			}
