@@ -24,9 +24,9 @@ public class ManyMeshesRenderer : MonoBehaviour
 	}
 
 
-	void OnDisable()
+	void OnDestroy()
 	{
-		// Releases the buffer on disable; re-enabling does not create a new one.
+		// Releases the buffer on destroy, so it stays while the renderer is switched off.
 		buffer.Release();
 	}
 

@@ -49,8 +49,8 @@ public class MySpawner : MonoBehaviour
 			// 待ち時間経過後にGameObject生成
 			yield return new WaitForSeconds(Interval);
 
-			// スポナーに子オブジェクトがSpawnMaxSuu以上居たらリスポーンしない
-			if( transform.childCount >= SpawnMaxSuu ) continue;
+			// 追加先に子オブジェクトがSpawnMaxSuu以上居たらリスポーンしない
+			if( AddDist.transform.childCount >= SpawnMaxSuu ) continue;
 
 			// 生成子GameObject
 			GameObject go = Instantiate(Prefab) as GameObject;

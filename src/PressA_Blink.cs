@@ -14,13 +14,13 @@ public class PressA_Blink : MonoBehaviour {
         m_RawImage = GetComponent<RawImage>();
     }
 	/// <summary>
-	/// Alpha is m_Time / m_Interval. It starts at -3, reaches 0 after 6 s and 1 after 8 s, then
-	/// keeps rising.
+	/// Alpha is 0 for the first 6 s, reaches 1 after 8 s, then falls to 0 and rises to 1 again,
+	/// m_Interval seconds each way.
 	/// </summary>
 	void Update () {
 
         m_Time += Time.deltaTime;
 
-        m_RawImage.color = new Color(0.9f, 0.82f, 0.69f, m_Time / m_Interval );
+        m_RawImage.color = new Color(0.9f, 0.82f, 0.69f, Mathf.PingPong( Mathf.Max( 0, m_Time ) / m_Interval, 1 ) );
 	}
 }

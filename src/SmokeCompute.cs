@@ -489,11 +489,11 @@ public class SmokeCompute : MonoBehaviour
         m_Gem.InitBuffer();
     }
 
-    // バッファは切った時点で削除する。
-    void OnDisable()
+    // バッファは破棄した時点で削除する。
+    void OnDestroy()
     {
-        // ComputeBuffers are GPU allocations and must be released explicitly. OnDisable pairs with
-        // the allocation in Start.
+        // ComputeBuffers are GPU allocations and must be released explicitly. OnDestroy pairs with
+        // the allocation in Start, so a compute switched off and on again keeps its buffers.
         m_HotSmoke.Release();
         m_CoolSmoke.Release();
         m_Block.Release();

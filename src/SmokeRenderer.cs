@@ -69,7 +69,7 @@ public class SmokeRenderer : MonoBehaviour {
 		m_CoolSmoke.InitBuffer();
 	}
 	
-	void OnDisable () {
+	void OnDestroy () {
 		m_HotSmoke.Release();
 		m_CoolSmoke.Release();
 	}

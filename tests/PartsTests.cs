@@ -163,14 +163,15 @@ public class PartsTests : Play
 		var effect = GameObject.Find("Particle_CheckPoint_Enter") ?? Object.Instantiate(ParticleTable.Instance.m_CheckPoint_Enter);
 		var spawner = new GameObject("Spawner").AddComponent<MySpawner>();
 		Scenes.Set(spawner, "Prefab", ParticleTable.Instance.m_Player_Fire);
-		Scenes.Set(spawner, "AddDist", spawner.gameObject);
+		var holder = new GameObject("Holder");
+		Scenes.Set(spawner, "AddDist", holder);
 		Scenes.Set(spawner, "SpawnMaxSuu", 2);
 		Run("none 29");
 		Assert.True(timed && effect);
 		Run("none 32");
 		Assert.False(timed);
 		Assert.False(effect);
-		Assert.Equal(2, spawner.transform.childCount);
+		Assert.Equal(2, holder.transform.childCount);
 
 		var ground = GameObject.Find("Ground");
 		ground.transform.localScale = new Vector3(40, 2, 6);

@@ -33,11 +33,15 @@ public class SmokeTests : Play
 		Assert.Equal(new[] { Smoke(true).Length, Smoke(false).Length }, Graphics.Drawn);
 	}
 
-	// Hot and cool smoke cancel; smoke meeting a creature of the other kind goes.
+	// Hot and cool smoke cancel; smoke meeting a creature of the other kind goes. A compute switched
+	// off and on again keeps its buffers.
 	[Fact]
 	public void SmokeCancelsAndCreaturesClearIt()
 	{
 		NewGame();
+		var compute = Object.FindObjectOfType<SmokeCompute>();
+		compute.enabled = false;
+		compute.enabled = true;
 		Run("none 2");
 		int hot = Smoke(true).Length, cool = Smoke(false).Length;
 		SmokeManager.Instance.Spawn(new Vector3(40, 3, 0), SmokeType.Hot);

@@ -1,7 +1,7 @@
 // Stand-in for Unity's sound, animation, particles, rendering and compute (UnityEngine,
 // UnityEngine.UI): not Unity. They keep their state and draw and play nothing; AudioSource and
-// MovieTexture run for their length of game time, Graphics records what it is asked to draw, and
-// ComputeShader runs kernels written as C# static methods.
+// MovieTexture run for their length of game time, Graphics records what it is asked to draw, a
+// released ComputeBuffer refuses its data, and ComputeShader runs kernels written as C# static methods.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -183,6 +183,7 @@ namespace UnityEngine
 	public sealed class ComputeBuffer
 	{
 		internal Array m_Data;
+		bool m_Released;
 
 		public int count { get; }
 
@@ -190,14 +191,16 @@ namespace UnityEngine
 
 		public void SetData(Array data)
 		{
+			if (m_Released) throw new InvalidOperationException("ComputeBuffer used after Release");
 			if (m_Data == null) m_Data = Array.CreateInstance(data.GetType().GetElementType(), count);
 			Array.Copy(data, m_Data, Math.Min(count, data.Length));
 		}
 		public void GetData(Array data)
 		{
+			if (m_Released) throw new InvalidOperationException("ComputeBuffer used after Release");
 			if (m_Data != null) Array.Copy(m_Data, data, Math.Min(count, data.Length));
 		}
-		public void Release() { }
+		public void Release() { m_Released = true; }
 	}
 
 	/// <summary>
