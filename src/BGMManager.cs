@@ -40,7 +40,7 @@ public class BGMManager : MonoBehaviour {
         }
 
         // A fresh instance is parented to the manager at the world origin.
-        var obj = Instantiate( m_BGM_Prefab ) as GameObject;
+        var obj = Instantiate( m_BGM_Prefab );
         obj.transform.parent = this.transform;
         obj.transform.position = Vector3.zero;
 

@@ -92,7 +92,7 @@ public class EnemySpawner : MonoBehaviour
 			}
 
 			// 生成
-			GameObject go = (GameObject)Instantiate((m_EnemyType == EnemyType.HotEnemy) ? m_HotPrefab : m_CoolPrefab);
+			GameObject go = Instantiate((m_EnemyType == EnemyType.HotEnemy) ? m_HotPrefab : m_CoolPrefab);
 			// 親はSpawnerにする
 			go.transform.parent = transform;
 			// 位置 はSpawnerと同じ
@@ -116,14 +116,14 @@ public class EnemySpawner : MonoBehaviour
 			{
 				case EnemyType.HotEnemy: {
 					// エフェクト。
-					GameObject particle = (GameObject)Instantiate(ParticleTable.Instance.m_HotEnemy_Spawn);
+					GameObject particle = Instantiate(ParticleTable.Instance.m_HotEnemy_Spawn);
 					particle.transform.position = transform.position;
 					break;
 				}
 				// Any type other than HotEnemy uses the Cool effect.
 				default: {
 					// エフェクト。
-					GameObject particle = (GameObject)Instantiate(ParticleTable.Instance.m_CoolEnemy_Spawn);
+					GameObject particle = Instantiate(ParticleTable.Instance.m_CoolEnemy_Spawn);
 					particle.transform.position = transform.position;
 					break;
 				}

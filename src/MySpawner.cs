@@ -53,7 +53,7 @@ public class MySpawner : MonoBehaviour
 			if( AddDist.transform.childCount >= SpawnMaxSuu ) continue;
 
 			// 生成子GameObject
-			GameObject go = Instantiate(Prefab) as GameObject;
+			GameObject go = Instantiate(Prefab);
 			// AddDist must be assigned or this throws.
 			go.transform.parent   = AddDist.transform;
 			go.transform.position = transform.position;

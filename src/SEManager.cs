@@ -45,7 +45,7 @@ public class SEManager : MonoBehaviour {
     public void PlayOneShot2D( AudioEntry entry )
     {
         // プレハブから生成。
-        GameObject se = (GameObject)Instantiate(m_SEOneShot2D_Prefab);
+        GameObject se = Instantiate(m_SEOneShot2D_Prefab);
         // Children of a DontDestroyOnLoad object also survive scene loads, so the sound finishes
         // even if the scene changes.
         se.transform.parent = transform;  // シーンをまたいでも生存させるため、実行時ヒエラルキーを汚さない。
@@ -61,7 +61,7 @@ public class SEManager : MonoBehaviour {
     public void PlayOneShot3D(AudioEntry entry, Vector3 pos)
     {
         // プレハブから生成。
-        GameObject se = (GameObject)Instantiate(m_SEOneShot3D_Prefab);
+        GameObject se = Instantiate(m_SEOneShot3D_Prefab);
         // Same reason as the 2D case: parenting to the manager keeps the sound alive across scene
         // loads.
         se.transform.parent = transform;  // シーンをまたいでも生存させるため、実行時ヒエラルキーを汚さない。
@@ -77,7 +77,7 @@ public class SEManager : MonoBehaviour {
     public GameObject AllocLoop3D(AudioEntry entry, Transform parent, bool active = false)
     {
         // プレハブから生成。
-        GameObject se = (GameObject)Instantiate(m_SELoop3D_Prefab);
+        GameObject se = Instantiate(m_SELoop3D_Prefab);
         se.transform.parent = parent;
         // localPosition is used so the sound sits at the parent's origin and follows it.
         se.transform.localPosition = Vector3.zero;
