@@ -40,7 +40,7 @@ public class GameInput
 		}
 		// Only checked with exactly one player. With none or several, waiting to respawn does not
 		// lock input.
-		if( ObjectManager.Instance.m_Player.Count == 1 && (int)ObjectManager.Instance.m_Player[0].m_Player.m_HP == 0 ) {	// リスポーン待ち中は不可。
+		if( ObjectManager.Instance.m_Player.Count == 1 && ObjectManager.Instance.m_Player[0].m_Player.m_HP == PlayerHP.Die ) {	// リスポーン待ち中は不可。
 			return false;
 		}
 		return true;

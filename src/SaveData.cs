@@ -5,7 +5,7 @@ public class SaveData
 	public SaveData()
 	{
         // 21 gem slots; gemId passed to OnGemGet must lie in 0..20.
-        m_GemState = new bool[ 21 ];
+        m_GemState = new bool[ GameConst.c_GemSuu ];
         for( int i = 0; i < m_GemState.Length; ++i )
         {
             m_GemState[ i ] = false;
@@ -60,13 +60,13 @@ public class SaveData
     public void Load()
     {
         m_Area     = PlayerPrefs.GetInt( m_Key_Area, 0 );
-        m_GemState = PlayerPrefsX.GetBoolArray( m_Key_GemState, false, 21 );
+        m_GemState = PlayerPrefsX.GetBoolArray( m_Key_GemState, false, GameConst.c_GemSuu );
 
         // Stored data of another length is discarded and replaced by 21 empty slots rather than
         // partly copied.
-        if( m_GemState.Length != 21 )
+        if( m_GemState.Length != GameConst.c_GemSuu )
         {
-            m_GemState = new bool[ 21 ];
+            m_GemState = new bool[ GameConst.c_GemSuu ];
             for( int i = 0; i < m_GemState.Length; ++i )
             {
                 m_GemState[ i ] = false;

@@ -14,7 +14,7 @@ public class SaveDataViewer : MonoBehaviour
     {
         // Sized to match SaveData's 21 slots; Update copies by this length, so a shorter SaveData
         // array would throw.
-        m_GemState = new bool[ 21 ];
+        m_GemState = new bool[ GameConst.c_GemSuu ];
         for( int i = 0; i < m_GemState.Length; ++i )
         {
             m_GemState[ i ] = false;

@@ -27,7 +27,7 @@ public class Tex_GemUI_CheckPoint : MonoBehaviour {
 
         // Three gem slots per area. For example, area 2 with mesh index 1 gives index 7.
         // m_MeshIndex outside 0–2 reads another area's gem.
-        int finalIndex = m_CheckPoint.m_Area * 3 + m_MeshIndex;
+        int finalIndex = m_CheckPoint.m_Area * GameConst.c_GemSuu_PerArea + m_MeshIndex;
         m_Renderer.enabled = SaveData.Instance.m_GemState[finalIndex];
     }
 }

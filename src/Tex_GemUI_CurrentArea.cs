@@ -22,7 +22,7 @@ public class Tex_GemUI_CurrentArea : MonoBehaviour
         }
 
         // Each area owns three consecutive gem slots, so area 2 with mesh index 1 reads slot 7.
-        int gemIndex = AreaManager.Instance.m_AreaNow * 3 + m_MeshIndex;
+        int gemIndex = AreaManager.Instance.m_AreaNow * GameConst.c_GemSuu_PerArea + m_MeshIndex;
 
         m_RawImage.enabled = SaveData.Instance.m_GemState[ gemIndex ];
     }

@@ -45,12 +45,12 @@ public class VKey
 			// Old must be copied before Now is polled, or both would match and GetKeyDown would
 			// never fire. The loops cast 0 to 6, so those must be exactly the seven keys mapped
 			// above; any other value throws KeyNotFoundException.
-			for(int iKey=0;iKey<7;++iKey) {
+			for(int iKey=0;iKey<(int)VKeyCode.Suu;++iKey) {
 				m_KeyOld[(VKeyCode)iKey] = m_KeyNow[(VKeyCode)iKey];
 			}
 		}
 		{
-			for(int iKey=0;iKey<7;++iKey) {
+			for(int iKey=0;iKey<(int)VKeyCode.Suu;++iKey) {
 				m_KeyNow[(VKeyCode)iKey] = UpdateKey((VKeyCode)iKey);
 			}
 		}
