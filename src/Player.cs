@@ -175,10 +175,10 @@ public class Player : MonoBehaviour
 		}
 
 		// 煙の状態を更新する。
-		var smokeSpawner = gameObject.GetComponentsInChildren<SmokeSpawner>();
-		foreach (var _smokeSpawner in smokeSpawner)
+		var smokeSpawners = gameObject.GetComponentsInChildren<SmokeSpawner>();
+		foreach (var smokeSpawner in smokeSpawners)
 		{
-			_smokeSpawner.enabled = m_IsFire;
+			smokeSpawner.enabled = m_IsFire;
 		}
 	}
 
